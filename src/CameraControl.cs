@@ -109,6 +109,9 @@ public class CameraControl : MonoBehaviour {
         m_currCamera = 0;
         m_camInt.enabled = false;
         m_scrMouseOrbit.enabled = true;
+        // Eases the orbit camera back into place; LateUpdate ends the lerp after 2 seconds.
+        m_scrMouseOrbit.lerp_movement = true;
+        ext_cam_lerp_update = Time.time;
         if (m_targetCams.needs_interior_change) {
             m_targetCams.interiorMesh.SetActive(false);
             m_targetCams.exteriorMesh.SetActive(true);

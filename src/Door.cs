@@ -36,7 +36,7 @@ public class Door : MonoBehaviour {
                 }
             } else if (open_degrees == 90) {
                 transform.localEulerAngles = new Vector3 (0, Mathf.LerpAngle (transform.localEulerAngles.y, 90, Time.deltaTime * 1f), 0);
-                if (transform.localEulerAngles.y >= 269)
+                if (transform.localEulerAngles.y >= 89)
                 {
                     transform.localEulerAngles = new Vector3(0, 90, 0);
                     dir = 0;
