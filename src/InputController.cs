@@ -79,7 +79,8 @@ public class InputController : MonoBehaviour {
             else
                 main.train.Bell(false);
         } else if(pause_btn_resume) {
-            // isDown is not checked in these branches, so each one acts on both press and release.
+            // isDown is not checked here and in the next three branches, so each acts on both press
+            // and release; share_fb posts on press only.
             main.Pause(false);
         } else if(pause_btn_restart) {
             Level.loadGame = 1;
@@ -90,7 +91,7 @@ public class InputController : MonoBehaviour {
             Application.LoadLevel("LoadGameplay");
         } else if(tutorial_continue) {
             main.ContinueTutorial();
-        } else if(share_fb) {
+        } else if(share_fb && isDown) {
             FacebookSNS.Instance().PostStoryWithFeedDialog(null, "Train Sim 15", "Android", "FREE DOWNLOAD!", "https://play.google.com/store/apps/details?id=com.examplestudio.trainsimulator2015", "http://www.examplestudio.example/wp-content/uploads/2015/04/icon.png", string.Empty);
         }
     }

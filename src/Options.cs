@@ -6,6 +6,7 @@ public class Options : MonoBehaviour
      
     void Start()
     {                      
+        metrics.text = Level.GetSpeed() == 0 ? "KMH" : "MPH";
     }
     
     //true if right, false if left

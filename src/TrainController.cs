@@ -226,7 +226,7 @@ public class TrainController : MonoBehaviour {
 		if (power < 0) {
 			if (!sound_brakes.isPlaying && speed > 3){
 				sound_brakes.Play ();
-			}else{
+			}else if (speed <= 3){
 				sound_brakes.Stop();
 			}
 			torque = 0;
