@@ -193,7 +193,7 @@ public class GameplayTests : Play
 		Assert.True(Shown("panel_pause") && Time.timeScale == 0);
 		Do("click btn_pause_btn_resume", "click btn_share_fb");
 		Assert.True(!Shown("panel_pause") && Time.timeScale == 1);
-		Assert.Contains(Engine.log, l => l.StartsWith("Facebook: post story \"Train Sim 15\""));
+		Assert.Single(Engine.log, l => l.StartsWith("Facebook: post story \"Train Sim 15\""));
 		Engine.log.Clear();
 		Do("click btn_pause", "click btn_pause_btn_restart", "wait 0.1");
 		Do("click btn_pause", "click btn_pause_btn_mainmenu", "wait 0.1", "click btn_start", "wait 0.1");
@@ -301,7 +301,10 @@ public class GameplayTests : Play
 		Do("slide btn_slider 0.5");
 		Assert.All(LocoWheels, w => Assert.Equal(400f, Get<Drive_Wheel>(w).Target_Torque));
 		Assert.All(AllWheels, w => Assert.Equal(0.1f, Drag(w)));
-		Do("slide btn_slider 0");
+		Do("speed 50", "slide btn_slider 0");
+		Assert.True(Sounds("sound_brakes"));
+		Do("wait 0.02");
+		Assert.True(Sounds("sound_brakes"));
 		Assert.Equal(-1f, Get<TrainController>("train").power);
 		Assert.All(AllWheels, w => Assert.Equal(2.5f, Drag(w)));
 		Assert.All(AllWheels, w => Assert.Equal(0f, Get<Drive_Wheel>(w).Target_Torque));

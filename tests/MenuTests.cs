@@ -149,6 +149,8 @@ public class MenuTests : Play
 		Assert.Equal(("KMH", 0), (Text("label_metrics"), Level.GetSpeed()));
 		Do("click btn_settings_metrics_right", "click btn_start", "wait 0.1", "slide btn_slider 0.5", "speed 72", "wait 0.02");
 		Assert.Equal("44 MPH", Text("label_speed"));
+		Start("MainMenu");
+		Assert.Equal("MPH", Text("label_metrics"));
 	}
 
 	[Fact]
