@@ -60,8 +60,7 @@ public class CamInterior : MonoBehaviour {
         // Offsets are added to the target's angles, so the view turns with the cab as the train
         // rotates.
         transform.localEulerAngles = new Vector3(y + target.eulerAngles.x, x + target.eulerAngles.y, target.eulerAngles.z);
-        Vector3 position = new Vector3(target.position.x, target.position.y, target.position.z);
-        transform.position = position;
+        transform.position = target.position;
     }
      
     /// <summary>
