@@ -1,4 +1,4 @@
-// Jobs 15-26 of jobs.md and the rules behind them, played on the example's map scenes.
+// The gameplay's jobs and the rules behind them, played on the example's map scenes.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -36,7 +36,7 @@ public class GameplayTests : Play
 	}
 
 	[Fact]
-	public void Job15_PowerSliderPullsBrakesAndIdlesWithEnginePitch()
+	public void PowerSliderPullsBrakesAndIdlesWithEnginePitch()
 	{
 		Start("Map0");
 		Do("wait 2");
@@ -51,7 +51,7 @@ public class GameplayTests : Play
 	}
 
 	[Fact]
-	public void Job16_SpeedLimitAndSteamFollowTheTrain()
+	public void SpeedLimitAndSteamFollowTheTrain()
 	{
 		Start("Map0");
 		Do("slide btn_slider 1", "speed 36", "enter limit_60");
@@ -63,7 +63,7 @@ public class GameplayTests : Play
 	}
 
 	[Fact]
-	public void Job17_DirectionChangerReversesThePull()
+	public void DirectionChangerReversesThePull()
 	{
 		Start("Map0");
 		Do("slide btn_slider 1", "click btn_dirchanger", "wait 1");
@@ -74,7 +74,7 @@ public class GameplayTests : Play
 	}
 
 	[Fact]
-	public void Job18_CameraButtonSwapsViewsTouchLooksInsideAndOrbitsOutside()
+	public void CameraButtonSwapsViewsTouchLooksInsideAndOrbitsOutside()
 	{
 		Start("Map0");
 		Do("click btn_camera");
@@ -91,7 +91,7 @@ public class GameplayTests : Play
 	}
 
 	[Fact]
-	public void Job19_LightsSwitchTurnsEveryLightTheProjectorAndTheButtonColour()
+	public void LightsSwitchTurnsEveryLightTheProjectorAndTheButtonColour()
 	{
 		Start("Map0");
 		foreach (bool on in new[] { true, false })
@@ -107,7 +107,7 @@ public class GameplayTests : Play
 	}
 
 	[Fact]
-	public void Job20_HornAndBellSoundWhileHeld()
+	public void HornAndBellSoundWhileHeld()
 	{
 		Start("Map0");
 		Do("press btn_horn", "press btn_bell");
@@ -119,7 +119,7 @@ public class GameplayTests : Play
 	}
 
 	[Fact]
-	public void Job21_StationStopBoardsThreeThenFinalStopAndFreightEnd()
+	public void StationStopBoardsThreeThenFinalStopAndFreightEnd()
 	{
 		Start("Map0");
 		Do("enter station", "speed 0");
@@ -156,7 +156,7 @@ public class GameplayTests : Play
 	}
 
 	[Fact]
-	public void Job22_CrossingWarnsAndScoresTheHorn()
+	public void CrossingWarnsAndScoresTheHorn()
 	{
 		Level.SetTotalXP(1000);
 		Start("Map0");
@@ -171,7 +171,7 @@ public class GameplayTests : Play
 	}
 
 	[Fact]
-	public void Job23_TunnelsDarkenAndTutorialPausesUntilContinue()
+	public void TunnelsDarkenAndTutorialPausesUntilContinue()
 	{
 		Start("Map0");
 		Do("enter tunnel_enter");
@@ -185,7 +185,7 @@ public class GameplayTests : Play
 	}
 
 	[Fact]
-	public void Job24_PauseResumeShareRestartAndMainMenu()
+	public void PauseResumeShareRestartAndMainMenu()
 	{
 		Level.map = 3;
 		Start("Map3");
@@ -203,7 +203,7 @@ public class GameplayTests : Play
 	}
 
 	[Fact]
-	public void Job25_DeerRunsOffWhenTheTrainComes()
+	public void DeerRunsOffWhenTheTrainComes()
 	{
 		Start("Map0");
 		Do("wait 1");
@@ -214,7 +214,7 @@ public class GameplayTests : Play
 	}
 
 	[Fact]
-	public void Job26_LoadersReplacePlaceholdersAndThePassengerStation()
+	public void LoadersReplacePlaceholdersAndThePassengerStation()
 	{
 		Dictionary<string, GameObject> built = StartKeeping("Map0");
 		Assert.Equal(7, built.Count);
@@ -228,7 +228,7 @@ public class GameplayTests : Play
 	}
 
 	[Fact]
-	public void Job26_FastLoaderWaitsForMainLoader()
+	public void FastLoaderWaitsForMainLoader()
 	{
 		Engine.Load("Map0");
 		Get<MainLoader>("MainLoader").done = false;

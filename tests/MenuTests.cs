@@ -1,4 +1,4 @@
-// The main menu's jobs (1-14 of jobs.md) and its garage, map and Back rules, played through the
+// The main menu's jobs and its garage, map and Back rules, played through the
 // example's scenes: buttons are clicked, and what the player sees or Level/PlayerPrefs keeps is read.
 using System;
 using System.Linq;
@@ -29,7 +29,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void Job01_PanelButtonsOpenTheirPanelAndBackReturns()
+	public void PanelButtonsOpenTheirPanelAndBackReturns()
 	{
 		var opens = new (string, int)[] { ("stats", 1), ("leaderboards", 1), ("about", 2), ("settings", 3), ("multiplayer", 4), ("marfar", 4), ("personal", 4) };
 		foreach (var (button, panel) in opens)
@@ -42,7 +42,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void Job02_NextAndPrevBusChangeVehiclePriceAndButtons()
+	public void NextAndPrevBusChangeVehiclePriceAndButtons()
 	{
 		Do("click btn_personal", "click btn_next_bus");
 		Assert.Equal("locomotiva1(Clone)", Vehicle());
@@ -53,7 +53,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void Job03_SelectedVehicleIsKeptAndShownWhenMenuOpensAgain()
+	public void SelectedVehicleIsKeptAndShownWhenMenuOpensAgain()
 	{
 		Level.SetTotalXP(20000);
 		Do("click btn_personal", "click btn_next_bus", "click btn_next_bus", "click btn_next_bus", "click btn_select_bus");
@@ -64,7 +64,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void Job04_PurchasesAskTheStoreWhichAnswersUnpaid()
+	public void PurchasesAskTheStoreWhichAnswersUnpaid()
 	{
 		Do("click btn_personal", "click btn_next_bus", "click btn_purchase_bus", "click btn_purchase_all_busses", "click btn_remove_ads");
 		Assert.Equal(new[] { "Google billing: purchase train1, not paid", "Google billing: purchase unlocktrains, not paid", "Google billing: purchase ads, not paid" }, Engine.log);
@@ -73,7 +73,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void Job04_PaidPurchaseUnlocksTheVehicleAndUnlockAllEvery()
+	public void PaidPurchaseUnlocksTheVehicleAndUnlockAllEvery()
 	{
 		GoogleIAB.Instance().pays = true;
 		Do("click btn_personal", "click btn_next_bus", "click btn_next_bus", "click btn_purchase_bus");
@@ -88,7 +88,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void Job05_ShareUnlockPostsAndUnlocksVehicle1ForGood()
+	public void ShareUnlockPostsAndUnlocksVehicle1ForGood()
 	{
 		Do("click btn_personal", "click btn_next_bus", "click btn_share_unlock_bus");
 		Assert.StartsWith("Facebook: post story \"Train Sim 15\", Android, FREE DOWNLOAD!, " + Store, Engine.log.Single());
@@ -98,7 +98,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void Job06_NextAndPrevMapShowOneMapAndSetLevelMap()
+	public void NextAndPrevMapShowOneMapAndSetLevelMap()
 	{
 		Do("click btn_next_map", "click btn_next_map");
 		Assert.Equal(("00100", 2), (Maps(), Level.map));
@@ -107,7 +107,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void Job07_WeatherAndTimeOfDayAreSetAndShowInGameplay()
+	public void WeatherAndTimeOfDayAreSetAndShowInGameplay()
 	{
 		string[] weathers = { "clear", "rain", "snow", "fog" };
 		for (int i = 3; i >= 0; i--)
@@ -124,7 +124,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void Job08_StartLoadsTheChosenMapAndFreerideButtonsTheirMaps()
+	public void StartLoadsTheChosenMapAndFreerideButtonsTheirMaps()
 	{
 		Do("click btn_next_map", "click btn_next_map", "click btn_next_map", "click btn_start");
 		Assert.Equal("LoadGameplay", Engine.scene);
@@ -141,7 +141,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void Job09_MetricsButtonsSwitchUnitsAndGameplaySpeedFollows()
+	public void MetricsButtonsSwitchUnitsAndGameplaySpeedFollows()
 	{
 		Do("click btn_settings_metrics_right");
 		Assert.Equal(("MPH", 1), (Text("label_metrics"), Level.GetSpeed()));
@@ -154,7 +154,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void Job10_LinksOpenTheirAddressesRateGoesBackAndQuitQuits()
+	public void LinksOpenTheirAddressesRateGoesBackAndQuitQuits()
 	{
 		var links = new (string, string)[] {
 			("tweet", "https://twitter.com/home?status=" + Store), ("share_google", "https://plus.google.com/share?url=" + Store),
@@ -173,7 +173,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void Job11_FacebookShareLoginAndLike()
+	public void FacebookShareLoginAndLike()
 	{
 		Do("click btn_share_fb", "click btn_login_fb", "click btn_like_fb");
 		Assert.Equal(new[] { "open https://www.facebook.com/sharer/sharer.php?u=" + Store, "Facebook: login", "Facebook: like page 590319171002548" }, Engine.log);
@@ -188,7 +188,7 @@ public class MenuTests : Play
 	[InlineData("achievements", "show achievements")]
 	[InlineData("view_scores", "show leaderboards")]
 	[InlineData("submit_scores", "submit score 12345 to YOUR_LEADERBOARD_ID")]
-	public void Job12_PlayGamesButtonsLogInFirstThenAct(string button, string act)
+	public void PlayGamesButtonsLogInFirstThenAct(string button, string act)
 	{
 		Level.SetTotalXP(12345);
 		Do("click btn_" + button, "click btn_" + button);
@@ -196,7 +196,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void Job13_LanguagePopupListsKnownLanguagesAndSetsTheChosenOne()
+	public void LanguagePopupListsKnownLanguagesAndSetsTheChosenOne()
 	{
 		Assert.Equal(new[] { "English", "Romana" }, Get<UIPopupList>("language").items);
 		Do("choose language Romana");
@@ -206,7 +206,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void Job14_ButtonActivateShowsAndHidesItsTarget()
+	public void ButtonActivateShowsAndHidesItsTarget()
 	{
 		Do("click btn_bus_info");
 		Assert.True(Shown("panel_bus_info"));
